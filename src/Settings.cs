@@ -27,6 +27,10 @@ namespace VelreVel
 
         public static bool SortDirectoriesAsFiles;
 
+        public class ExtensionStrings
+        {
+        }
+
         public static bool VerboseFTP = true;
         public static string FTPCommands = "";
 
