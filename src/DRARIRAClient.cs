@@ -241,7 +241,7 @@ namespace VelreVel
 
         string Command(string command)
         {
-            Log(command.StartsWith("PASS ") ? "PASS ***" : command);
+            Log(command);
             byte[] bytes = Encoding.ASCII.GetBytes(command + "\r\n");
             control.GetStream().Write(bytes, 0, bytes.Length);
             return ReadReply();

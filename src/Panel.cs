@@ -243,7 +243,7 @@ namespace VelreVel
 
 					case TPathType.Indexes:
 						PathType = TPathType.Standard;
-						_path = value;
+						path = value;
 						if (history.Count > 1)
 						{
 							backButton.Enabled = true;
@@ -447,7 +447,8 @@ namespace VelreVel
 				case TPathType.FTP:
 					if (!this.PathIsRootDirecotry())
 					{
-						path = this.fTPConnectionNumber + ":" + ((TheListItem)theList.Items[0].Tag).fullName;
+						string upper = fTPPath.TrimEnd('/');
+						path = this.fTPConnectionNumber + ":" + upper.Substring(0, Math.Max(upper.LastIndexOf('/'), 1));
 					}
 					break;
 			}
@@ -727,6 +728,7 @@ namespace VelreVel
 
 			AddItemToTheList(lvi);
 
+			process.EnableRaisingEvents = true;
 			process.Exited += new EventHandler(process_Exited);
 			processTags.Add(process.Id, lvi);
 		}
@@ -838,7 +840,7 @@ namespace VelreVel
 			{
 				theList.Items.Add(item);
 			}
-			if (tspb != null)
+			if (tspb != null && tspb.Value < tspb.Maximum)
 			{
 				tspb.Value += 1;
 			}
@@ -956,7 +958,7 @@ namespace VelreVel
 
 		/// <summary>
 		/// File.Copy is called without the overwrite flag and fails if the target exists, so an
-		/// existing target is deleted first when the user answers Yes.
+		/// existing target is deleted first when the user answers Yes; No leaves both as they are.
 		/// </summary>
 		private void Copy(string source, string destination)
 		{
@@ -969,10 +971,11 @@ namespace VelreVel
 						MessageBoxButtons.YesNo,
 						MessageBoxIcon.Question);
 
-				if (res == DialogResult.Yes)
+				if (res == DialogResult.No)
 				{
-					Delete(destination);
+					return;
 				}
+				Delete(destination);
 			}
 
 			if (File.Exists(source))
@@ -1231,7 +1234,18 @@ namespace VelreVel
 							MessageBoxButtons.YesNo,
 							MessageBoxIcon.Question) == DialogResult.Yes)
 						{
-							FTPDelete(toDelete[0].fullName, ((TheListItem)theList.FocusedItem.Tag).theListItemType);
+							FTPDelete(toDelete[0].fullName, toDelete[0].theListItemType);
+							Refresh();
+						}
+					}
+					else
+					{
+						if (MessageBox.Show((Settings.Localization["deletemore"]),
+							Application.ProductName,
+							MessageBoxButtons.YesNo,
+							MessageBoxIcon.Question) == DialogResult.Yes)
+						{
+							FTPDelete(toDelete.Select(item => item.fullName).ToArray(), toDelete.Select(item => item.theListItemType).ToArray());
 							Refresh();
 						}
 					}
@@ -1293,15 +1307,15 @@ namespace VelreVel
 
 					{
 						ListViewItem toEnter = theList.FocusedItem;
-						FileSystemInfo fsi = (FileSystemInfo)toEnter.Tag;
+						TheListItem tli = (TheListItem)toEnter.Tag;
 
-						if ((int)(fsi.Attributes & FileAttributes.Directory) > 0)
+						if (tli.theListItemType == TheListItemType.Directory)
 						{
-							path = ((DirectoryInfo)toEnter.Tag).FullName;
+							path = tli.fullName;
 						}
 						else
 						{
-							OpenFile(fsi.FullName);
+							OpenFile(tli.fullName);
 						}
 					}
 					break;
@@ -1319,7 +1333,7 @@ namespace VelreVel
 					switch (ftpItem.type)
 					{
 						case DRARIRAClientItem.ItemType.Directory:
-							path = this.path + "/" + ftpItem.name;
+							path = this.fTPConnectionNumber + ":" + fTPPath.TrimEnd('/') + "/" + ftpItem.name;
 							break;
 					}
 					break;
@@ -1388,12 +1402,14 @@ namespace VelreVel
 							break;
 						
 						case TPathType.FTP:
-							toCopy = (TheListItem[])GetSelected();
+							toCopy = GetSelected(TheListItemType.File);
 
+							// The upload goes through the FTP panel's connection, into its folder.
 							for (int i = 0; i < toCopy.Length; i++)
 							{
-								FTPUpload(toCopy[i].fullName, Path.GetFileName(toCopy[i].fullName));
+								secondPanel.FTPUpload(toCopy[i].fullName, Path.GetFileName(toCopy[i].fullName));
 							}
+							secondPanel.Refresh();
 							break;
 					}
 					break;
@@ -1404,12 +1420,13 @@ namespace VelreVel
 						switch (secondPanel.PathType)
 						{
 							case TPathType.Standard:
-								toCopy = (TheListItem[])GetSelected();
+								toCopy = GetSelected(TheListItemType.File);
 
 								for (int i = 0; i < toCopy.Length; i++)
 								{
-									FTPDownload(Path.GetFileName(toCopy[i].fullName), toCopy[i].fullName);
+									FTPDownload(toCopy[i].fullName, Path.Combine(secondPanel.path, Path.GetFileName(toCopy[i].fullName)));
 								}
+								secondPanel.Refresh();
 								break;
 						}
 						break;
@@ -1521,6 +1538,7 @@ namespace VelreVel
 		private void FillTheList()
 		{
 			tspb.Visible = true;
+			tspb.Value = 0;
 			// This waits until any pending stop request has been handled before a new loader
 			// thread is created.
 			while (stopThread)
@@ -1531,14 +1549,15 @@ namespace VelreVel
 			thread = null;
 			SetImageLists();
 
+			// A folder is listed before this returns, because the callers focus its rows next.
 			switch (PathType)
 			{
 				case TPathType.Standard:
-					thread = new Thread(FillTheListWithLocal);
+					FillTheListWithLocal();
 					break;
 
 				case TPathType.FTP:
-					thread = new Thread(FillTheListWithDRARIRA);
+					FillTheListWithDRARIRA();
 					break;
 
 				case TPathType.Processes:
@@ -1593,70 +1612,31 @@ namespace VelreVel
 		private void FillTheListWithLocal()
 		{
 			listInfo.Clear();
-			
+			// Outside a root, the first row is "..".
+			if (!PathIsRootDirecotry())
+			{
+				AddGoUpItemToTheList();
+			}
+
 			string[] dirs = Directory.GetDirectories(path);
 			Array.Sort(dirs);
 			string[] files = Directory.GetFiles(path);
 			Array.Sort(files);
-			FileSystemInfo[] items = new FileSystemInfo[dirs.Length + files.Length];
 
-			int i;
-			for (i = 0; i < dirs.Length; i++)
+			// Hidden and system entries are listed only when the settings say so.
+			foreach (string item in dirs.Concat(files))
 			{
-				items[i] = new DirectoryInfo(dirs[i]);
-			}
-			for (int j = 0; j < files.Length; j++)
-			{
-				items[i++] = new FileInfo(files[j]);
-			}
-
-			const int step = 50;
-			ListViewItem[] currentItems = new ListViewItem[step];
-			Image[] currentImages = new Image[step];
-			ItemWithIcons currentIWI;
-
-			// Items are added in batches of 50 together with their icons. ImageIndex = i matches
-			// the icon's position because SetImageLists emptied the image list first and icons are
-			// appended in the same order. For example, 120 entries give two full batches (i = 49
-			// and 99) and a final batch of 20.
-			for (i = 0; i < items.Length; i++)
-			{
-				currentIWI = CreateListViewItem(items[i]);
-				currentIWI.LVI.ImageIndex = i;
-				currentItems[i % step] = currentIWI.LVI;
-				currentImages[i % step] = currentIWI.Img;
-				// The batch is full when i is 49, 99, 149 and so on. EndUpdate followed by
-				// BeginUpdate lets the list repaint between batches while keeping it in update
-				// mode.
-				if (i % step == step - 1)
+				FileAttributes attributes = File.GetAttributes(item);
+				if ((Settings.ShowHiddenFiles || (attributes & FileAttributes.Hidden) == 0)
+					&& (Settings.ShowSystemFiles || (attributes & FileAttributes.System) == 0))
 				{
-					theList.Items.AddRange(currentItems);
-
-					theList.SmallImageList.Images.AddRange(currentImages);
-
-					theList.EndUpdate();
-					theList.BeginUpdate();
-
-					currentItems = new ListViewItem[step];
-					currentImages = new Image[step];
+					AddItemToTheList(item);
 				}
 			}
 
-			// After the loop, i equals items.Length, so i % step is the number of entries left in
-			// the unfinished batch. The trailing null slots of currentItems are not copied, which
-			// keeps AddRange from receiving nulls.
-			i = i % step;
-			if (i > 0)
+			if (Settings.ShowIcons)
 			{
-				ListViewItem[] finalItems = new ListViewItem[i];
-				Image[] finalImages = new Image[i];
-				for (int j = 0; j < i; j++)
-				{
-					finalItems[j] = currentItems[j];
-					finalImages[j] = currentImages[j];
-				}
-				theList.Items.AddRange(finalItems);
-				theList.SmallImageList.Images.AddRange(finalImages);
+				ShowIcons();
 			}
 
 			ListLoaded();
@@ -1700,8 +1680,9 @@ namespace VelreVel
 				// is started.
 				newFile.WaitForExit();
 
-				// The temporary file is deleted only if the panel is still in FTP mode on the same
-				// connection slot holding the same client as when the editor was opened.
+				// The temporary file is uploaded under the given name and deleted only if the panel is
+				// still in FTP mode on the same connection slot holding the same client as when the
+				// editor was opened.
 				if (this.PathType != TPathType.FTP)
 				{
 					return;
@@ -1717,6 +1698,7 @@ namespace VelreVel
 					return;
 				}
 
+				FTPUpload(fileTemp, tbfic.TextBoxValue);
 				File.Delete(fileTemp);
 			}
 		}
@@ -1730,6 +1712,10 @@ namespace VelreVel
 
         private void FTPDelete(string[] names, TheListItemType[] types)
 		{
+			for (int i = 0; i < names.Length; i++)
+			{
+				FTPDelete(names[i], types[i]);
+			}
 		}
 
 		private void FTPDownload(string source, string dest)
@@ -1782,6 +1768,7 @@ namespace VelreVel
 			switch (PathType)
 			{
 				case TPathType.Standard:
+				case TPathType.FTP:
 					return GetSelected(TheListItemType.Directory | TheListItemType.File);
 
 				case TPathType.Processes:
@@ -1809,7 +1796,7 @@ namespace VelreVel
 		{
 			if (theList.SelectedItems.Count == 0)
 			{
-				TheListItem tag = (TheListItem)theList.FocusedItem.Tag;
+				TheListItem tag = ToTheListItem(theList.FocusedItem.Tag);
 				if ((tag.theListItemType & type) == 0)
 				{
 					return null;
@@ -1821,9 +1808,9 @@ namespace VelreVel
 				List<TheListItem> selected = new List<TheListItem>();
 				foreach (ListViewItem lvi in theList.SelectedItems)
 				{
-					if ((((TheListItem)lvi.Tag).theListItemType & type) > 0)
+					if ((ToTheListItem(lvi.Tag).theListItemType & type) > 0)
 					{
-						selected.Add((TheListItem)lvi.Tag);
+						selected.Add(ToTheListItem(lvi.Tag));
 					}
 				}
 				if (selected.Count == 0)
@@ -1832,6 +1819,25 @@ namespace VelreVel
 				}
 				return selected.ToArray();
 			}
+		}
+
+		/// <summary>
+		/// FTP rows carry a DRARIRAClientItem, and the FTP ".." row no tag; they are read as a
+		/// TheListItem whose fullName is the remote path.
+		/// </summary>
+		private TheListItem ToTheListItem(object tag)
+		{
+			if (PathType != TPathType.FTP)
+			{
+				return (TheListItem)tag;
+			}
+			DRARIRAClientItem ftpItem = (DRARIRAClientItem)tag;
+			if (ftpItem == null)
+			{
+				return new TheListItem(TheListItemType.UpDir, "", 0, new ListInfo());
+			}
+			return new TheListItem(ftpItem.type == DRARIRAClientItem.ItemType.Directory ? TheListItemType.Directory : TheListItemType.File,
+				fTPPath.TrimEnd('/') + "/" + ftpItem.name, ftpItem.size, new ListInfo());
 		}
 
 		private void HomePressed()
@@ -1926,7 +1932,8 @@ namespace VelreVel
 		}
 
 		/// <summary>
-		/// Moves ask before replacing an existing target and delete that target on Yes. Files use
+		/// Moves ask before replacing an existing target and delete that target on Yes; No leaves
+		/// both as they are. Files use
 		/// File.Move and anything else uses Directory.Move.
 		/// </summary>
 		private void Move(string source, string destination)
@@ -1940,10 +1947,11 @@ namespace VelreVel
 						MessageBoxButtons.YesNo,
 						MessageBoxIcon.Question);
 
-				if (res == DialogResult.Yes)
+				if (res == DialogResult.No)
 				{
-					Delete(destination);
+					return;
 				}
+				Delete(destination);
 			}
 			if (File.Exists(source))
 			{
@@ -2154,6 +2162,11 @@ namespace VelreVel
 
 		void process_Kill(object sender, EventArgs e)
 		{
+			ToolStripItem tsi = (ToolStripItem)sender;
+			foreach (Process process in (Process[])((ContextMenuStrip)tsi.Owner).Tag)
+			{
+				process.Kill();
+			}
 		}
 
 		void process_Restart(object sender, EventArgs e)
@@ -2178,7 +2191,10 @@ namespace VelreVel
 		{
 			ListViewItem.ListViewSubItemCollection subItems = item.SubItems;
 
-			subItems["name"].Text = process.ProcessName + "2";
+			foreach (KeyValuePair<string, string> information in ProcessInformations(process))
+			{
+				subItems[information.Key].Text = information.Value;
+			}
 		}
 
 		private void RefreshProcesses()
@@ -2220,6 +2236,7 @@ namespace VelreVel
 			switch (PathType)
 			{
 				case TPathType.Standard:
+				case TPathType.FTP:
 					theList.BeginUpdate();
 					ClearTheList();
 					FillTheList();
@@ -2277,6 +2294,11 @@ namespace VelreVel
 
 				default:
 					break;
+			}
+
+			foreach (ColumnHeader ch in theList.Columns)
+			{
+				ch.Tag = System.Windows.Forms.SortOrder.Ascending;
 			}
 		}
 
@@ -2744,7 +2766,7 @@ namespace VelreVel
 						ListViewItem ci = theList.GetItemAt(e.X, e.Y);
 						if (ci != null)
 						{
-							if (((TheListItem)ci.Tag).theListItemType == TheListItemType.UpDir)
+							if (ToTheListItem(ci.Tag).theListItemType == TheListItemType.UpDir)
 							{
 								return;
 							}
@@ -2787,17 +2809,17 @@ namespace VelreVel
 			{
 				case TPathType.Standard:
 
-					FileSystemInfo fsi;
-					listInfo.Clear();
+					TheListItem tli;
+					listInfo.bytesSel = listInfo.filesSel = listInfo.dirsSel = 0;
 					foreach (ListViewItem lvi in theList.SelectedItems)
 					{
-						fsi = (FileSystemInfo)lvi.Tag;
-						if ((fsi.Attributes & FileAttributes.Directory) == 0)
+						tli = (TheListItem)lvi.Tag;
+						if (tli.theListItemType == TheListItemType.File)
 						{
 							listInfo.filesSel++;
-							listInfo.bytesSel += ((FileInfo)fsi).Length;
+							listInfo.bytesSel += tli.size;
 						}
-						else
+						else if (tli.theListItemType == TheListItemType.Directory)
 						{
 							listInfo.dirsSel++;
 						}
@@ -2815,8 +2837,13 @@ namespace VelreVel
 
 		}
 
+		/// <summary>
+		/// The timer stays stopped while a refresh runs; ListLoaded starts it again.
+		/// </summary>
 		void timer_Tick(object sender, EventArgs e)
 		{
+			timer.Stop();
+			RefreshTheList();
 		}
 
 		private void ShowContextMenu()
