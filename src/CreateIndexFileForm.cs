@@ -42,7 +42,7 @@ namespace VelreVel
             // labelLabel, labelTextBox
             // 
             this.labelLabel.Location = new System.Drawing.Point(12, 15);
-            this.labelLabel.Size = new System.Drawing.Size(70, 13);
+            this.labelLabel.AutoSize = true;
             this.labelLabel.Text = "Label:";
             this.labelTextBox.Location = new System.Drawing.Point(85, 12);
             this.labelTextBox.Name = "labelTextBox";
@@ -51,7 +51,7 @@ namespace VelreVel
             // descriptionLabel, descriptionTextBox
             // 
             this.descriptionLabel.Location = new System.Drawing.Point(12, 41);
-            this.descriptionLabel.Size = new System.Drawing.Size(70, 13);
+            this.descriptionLabel.AutoSize = true;
             this.descriptionLabel.Text = "Description:";
             this.descriptionTextBox.Location = new System.Drawing.Point(85, 38);
             this.descriptionTextBox.Multiline = true;

@@ -41,7 +41,7 @@ namespace VelreVel
             this.sourceLabel.AutoEllipsis = true;
             this.sourceLabel.Location = new System.Drawing.Point(12, 9);
             this.sourceLabel.Name = "sourceLabel";
-            this.sourceLabel.Size = new System.Drawing.Size(300, 13);
+            this.sourceLabel.Size = new System.Drawing.Size(300, 18);
             // 
             // destinationTextBox
             // 

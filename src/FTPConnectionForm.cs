@@ -80,8 +80,8 @@ namespace VelreVel
             this.passTextBox.Name = "passTextBox";
             this.passTextBox.Size = new System.Drawing.Size(150, 20);
             this.passTextBox.UseSystemPasswordChar = true;
-            this.nameLabel.Size = this.serverLabel.Size = this.portLabel.Size =
-                this.userLabel.Size = this.passLabel.Size = new System.Drawing.Size(65, 13);
+            this.nameLabel.AutoSize = this.serverLabel.AutoSize = this.portLabel.AutoSize =
+                this.userLabel.AutoSize = this.passLabel.AutoSize = true;
             // 
             // oKButton
             // 

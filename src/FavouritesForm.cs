@@ -103,7 +103,7 @@ namespace VelreVel
             this.secondPathLabel.Text = "Second path (other panel):";
             this.secondPathTextBox.Location = new System.Drawing.Point(170, 112);
             this.secondPathTextBox.Name = "secondPathTextBox";
-            this.labelLabel.Size = this.pathLabel.Size = this.secondPathLabel.Size = new System.Drawing.Size(250, 13);
+            this.labelLabel.AutoSize = this.pathLabel.AutoSize = this.secondPathLabel.AutoSize = true;
             this.labelTextBox.Size = this.pathTextBox.Size = this.secondPathTextBox.Size = new System.Drawing.Size(250, 20);
             // 
             // buttons

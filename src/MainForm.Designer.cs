@@ -202,6 +202,7 @@ namespace VelreVel
             list.FullRowSelect = true;
             list.HideSelection = false;
             list.LabelEdit = true;
+            list.ShowItemToolTips = true;
             list.Location = new System.Drawing.Point(0, 53);
             list.Size = new System.Drawing.Size(half.Width, half.Height - 53 - 22);
             list.View = View.Details;

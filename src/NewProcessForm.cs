@@ -55,7 +55,7 @@ namespace VelreVel
             // commandLabel
             // 
             this.commandLabel.Location = new System.Drawing.Point(12, 9);
-            this.commandLabel.Size = new System.Drawing.Size(260, 13);
+            this.commandLabel.AutoSize = true;
             this.commandLabel.Text = "Command:";
             // 
             // commandTextBox

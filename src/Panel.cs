@@ -728,6 +728,7 @@ namespace VelreVel
 
 			AddItemToTheList(lvi);
 
+			process.SynchronizingObject = theList;
 			process.EnableRaisingEvents = true;
 			process.Exited += new EventHandler(process_Exited);
 			processTags.Add(process.Id, lvi);
@@ -2243,10 +2244,10 @@ namespace VelreVel
 					break;
 				case TPathType.Processes:
 					theList.BeginUpdate();
-					// Process rows are refreshed on a separate thread. The BeginUpdate above is
-					// ended by ListLoaded at the end of RefreshProcesses.
-					Thread t = new Thread(RefreshProcesses);
-					t.Start();
+					// Process rows are refreshed on this thread, where ListLoaded starts the timer
+					// again. The BeginUpdate above is ended by ListLoaded at the end of
+					// RefreshProcesses.
+					RefreshProcesses();
 					break;
 				default:
 					break;
@@ -2468,11 +2469,11 @@ namespace VelreVel
 							// Must swap
 							if (Compare(theList.Items[i], theList.Items[j], columnIndex) == -1)
 							{
-								swap = theList.Items[i];
-								// Clones are assigned because a ListViewItem cannot belong to the
-								// list twice at the same time.
-								theList.Items[i] = (ListViewItem)theList.Items[j].Clone();
-								theList.Items[j] = (ListViewItem)swap.Clone();
+								// Row j moves up to i; it is removed first because a ListViewItem
+								// cannot belong to the list twice at the same time.
+								swap = theList.Items[j];
+								theList.Items.RemoveAt(j);
+								theList.Items.Insert(i, swap);
 							}
 						}
 					}
@@ -2486,9 +2487,9 @@ namespace VelreVel
 							// Must swap
 							if (Compare(theList.Items[i], theList.Items[j], columnIndex) == 1)
 							{
-								swap = theList.Items[i];
-								theList.Items[i] = (ListViewItem)theList.Items[j].Clone();
-								theList.Items[j] = (ListViewItem)swap.Clone();
+								swap = theList.Items[j];
+								theList.Items.RemoveAt(j);
+								theList.Items.Insert(i, swap);
 							}
 						}
 					}
