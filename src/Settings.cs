@@ -331,6 +331,17 @@ namespace VelreVel
                 }
             }
 
+            // The dialog's choices are kept for the next start, where Init reads them back.
+            Properties.Settings.Default.SortDirectoriesAsFiles = SortDirectoriesAsFiles;
+            Properties.Settings.Default.ShowHidden = ShowHiddenFiles;
+            Properties.Settings.Default.ShowSystem = ShowSystemFiles;
+            Properties.Settings.Default.ShowIcons = ShowIcons;
+            Properties.Settings.Default.Language = Language;
+            Properties.Settings.Default.NormalItemColor = NormalItemColor;
+            Properties.Settings.Default.TheListBackgroundColorOdd = TheListBackgroundColorOdd;
+            Properties.Settings.Default.TheListBackgrouondColorEven = TheListBackgroundColorEven;
+            Properties.Settings.Default.Save();
+
             // Both files are written to the startup folder and the log goes to the current
             // directory; an unwritable location throws and skips the saves after it.
             xmlSettings.Save(settingsFilePath);
@@ -513,20 +524,18 @@ namespace VelreVel
 
         public static void ChangeFavourite(Settings.FavouriteItem oldItem, Settings.FavouriteItem newItem)
         {
-            if (oldItem.label != newItem.label)
+            for (int i = 0; i < Favourites.Count; i++)
             {
-                for (int i = 0; i < Favourites.Count; i++)
+                if (Settings.mainFormFavouritesMenu.DropDownItems[i].Tag == oldItem)
                 {
-                    if (Settings.mainFormFavouritesMenu.DropDownItems[i].Tag == oldItem)
-                    {
-                        Settings.mainFormFavouritesMenu.DropDownItems[i].Text = newItem.label;
-                        Settings.mainFormFavouritesMenu.DropDownItems[i].Tag = newItem;
-                        mainForm.favouritesMenuStrip.Items[i].Text = newItem.label;
-                        mainForm.favouritesMenuStrip.Items[i].Tag = newItem;
-                        break;
-                    }
+                    Settings.mainFormFavouritesMenu.DropDownItems[i].Text = newItem.label;
+                    Settings.mainFormFavouritesMenu.DropDownItems[i].Tag = newItem;
+                    mainForm.favouritesMenuStrip.Items[i].Text = newItem.label;
+                    mainForm.favouritesMenuStrip.Items[i].Tag = newItem;
+                    break;
                 }
             }
+            Favourites[Favourites.IndexOf(oldItem)] = newItem;
         }
 
         public static void AddNewFavourite(Settings.FavouriteItem item)
@@ -735,7 +744,7 @@ namespace VelreVel
             {
                 _normalItemColor = value;
                 // Raising the event with no subscriber throws, and Init clears all subscribers;
-                // the colour is also not saved to the application settings, unlike the font.
+                // Close saves the colour to the application settings.
                 NormalItemColorChanged(value);
                 
             }
