@@ -152,6 +152,7 @@ public sealed class App : IDisposable
                 {
                     Control control = All(open).First(c => c.Name == value.Key);
                     if (control is CheckBox) ((CheckBox)control).Checked = (bool)value.Value;
+                    else if (control is ListControl) ((ListControl)control).SelectedIndex = (int)value.Value;
                     else control.Text = (string)value.Value;
                 }
                 // Clicked after this tick returns, so that a window the click opens is answered too.
