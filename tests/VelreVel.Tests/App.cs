@@ -62,6 +62,7 @@ public sealed class App : IDisposable
             }
         });
         ui.SetApartmentState(ApartmentState.STA);
+        ui.IsBackground = true;
         ui.Start();
         ready.WaitOne(60000);
         if (failure != null) throw failure;
@@ -71,7 +72,7 @@ public sealed class App : IDisposable
 
     public void Dispose()
     {
-        Do(() => Form.Close());
+        Form.BeginInvoke(new Action(Form.Close));
         ui.Join(30000);
         foreach (string file in new[] { "settings.xml", "additional.xml" }) File.Delete(Path.Combine(Startup, file));
         Directory.Delete(Path.Combine(Startup, "indexes"), true);

@@ -25,13 +25,8 @@ public sealed class FtpServer : IDisposable
         listener.Start();
         Port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
-        ProcessStartInfo info = new ProcessStartInfo("/usr/bin/python3",
-            "-m pyftpdlib -i 127.0.0.1 -p " + Port + " -w -d " + Root + " -u user -P pass");
-        info.UseShellExecute = false;
-        info.RedirectStandardError = info.RedirectStandardOutput = true;
-        process = Process.Start(info);
-        process.BeginErrorReadLine();
-        process.BeginOutputReadLine();
+        process = Process.Start(new ProcessStartInfo("sh", "-c \"exec /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "
+            + Port + " -w -d " + Root + " -u user -P pass > /dev/null 2>&1\"") { UseShellExecute = false });
         for (int i = 0; i < 100; i++)
         {
             try

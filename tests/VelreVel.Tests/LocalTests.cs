@@ -56,7 +56,7 @@ public class LocalTests
         Assert.Equal(new[] { "Name", "Size", "Description" },
             app.Get(() => leftList.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray()));
         Assert.Equal(DriveInfo.GetDrives().Length,
-            app.Get(() => leftList.Parent.Controls.OfType<Button>().Count()));
+            app.Get(() => leftList.Parent.Controls.OfType<Button>().Count(b => b.Tag is DriveInfo)));
     }
 
     [Fact]

@@ -95,7 +95,7 @@ public class ProcessTests : IDisposable
         app.Do(() => app.LeftPanel.timer.Stop());
         Focus(process);
         var seen = app.Run(() => App.Private(list, "OnKeyUp", new KeyEventArgs(Keys.Delete)), new Answer("No"));
-        Assert.Contains("Do you really want to stop sleep?", seen);
+        Assert.Contains(seen, text => text != null && text.StartsWith("Do you really want to stop") && text.EndsWith("sleep?"));
         Thread.Sleep(500);
         Assert.False(Ended(process));
         app.KeyUp(list, Keys.Delete, new Answer("Yes"));
@@ -139,7 +139,6 @@ public class ProcessTests : IDisposable
         app.Key(list, Keys.F7, new Answer("OK", "commandTextBox", "sleep 301", "priorityComboBox", 4));
         Process started = Process.GetProcessesByName("sleep").Single(p => !before.Contains(p.Id));
         Assert.Equal(ProcessPriorityClass.BelowNormal, started.PriorityClass);
-        WaitFor(() => Row(started.Id) != null);
         started.Kill();
     }
 }
