@@ -830,8 +830,7 @@ namespace VelreVel
 				}
 				catch (Exception) { }
 			}
-			// Fill methods run on a worker thread, so the add is marshalled to the thread that
-			// owns the list.
+			// An add from another thread is marshalled to the thread that owns the list.
 			if (theList.InvokeRequired)
 			{
 				addItemDelegate d = new addItemDelegate(theList.Items.Add);
@@ -1934,8 +1933,7 @@ namespace VelreVel
 
 		/// <summary>
 		/// Moves ask before replacing an existing target and delete that target on Yes; No leaves
-		/// both as they are. Files use
-		/// File.Move and anything else uses Directory.Move.
+		/// both as they are. Files use File.Move and anything else uses Directory.Move.
 		/// </summary>
 		private void Move(string source, string destination)
 		{
