@@ -38,11 +38,6 @@ namespace VelreVel
             panel.PathType = pathType;
         }
 
-        private Panel OtherPanel
-        {
-            get { return activePanel == LeftPanel ? RightPanel : LeftPanel; }
-        }
-
         /// <summary>
         /// Takes the first free slot of Settings.ConnectedFTPs, connects and shows the server's root
         /// in the active panel; false when no slot is free or the connection fails.
@@ -80,7 +75,7 @@ namespace VelreVel
         public void toolStripMenuItem_Click(object sender, EventArgs e)
         {
             Settings.FavouriteItem item = (Settings.FavouriteItem)((ToolStripItem)sender).Tag;
-            Panel other = OtherPanel;
+            Panel other = activePanel == LeftPanel ? RightPanel : LeftPanel;
             activePanel.PathType = Panel.TPathType.Standard;
             activePanel.path = item.path;
             if (item.secondPath != null)

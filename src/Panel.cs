@@ -1760,8 +1760,8 @@ namespace VelreVel
 		}
 
 		/// <summary>
-		/// In Processes mode, the focused process is returned when nothing is selected. Modes other
-		/// than Standard and Processes yield null.
+		/// In Processes mode, the focused process is returned when nothing is selected. FTP rows are
+		/// read as in Standard mode; Indexes yields null.
 		/// </summary>
 		private object[] GetSelected()
 		{
