@@ -49,7 +49,7 @@ namespace VelreVel
             XmlAttribute attribute;
 
             string[] dirs = Directory.GetDirectories(path);
-            if (updateProgressBar) progressBar.Maximum = dirs.Length + 1;
+            if (updateProgressBar) progressBar.Invoke(new MethodInvoker(delegate { progressBar.Maximum = dirs.Length + 1; }));
 
             string name;
             foreach (string dir in dirs)
@@ -69,12 +69,19 @@ namespace VelreVel
                
 
                 // Subdirectories are appended before this directory's files, so each directory
-                // element lists child directories first and then files.
-                AddDirectoriesToIndexFile(xml, newElement, dir, false);
-                AddFilesToTheIndexFile(xml, newElement, dir);
+                // element lists child directories first and then files. A directory that may not
+                // be read keeps only its own element.
+                try
+                {
+                    AddDirectoriesToIndexFile(xml, newElement, dir, false);
+                    AddFilesToTheIndexFile(xml, newElement, dir);
+                }
+                catch (System.UnauthorizedAccessException)
+                {
+                }
             }
             // Runs once, after every subdirectory has been processed.
-            if (updateProgressBar) progressBar.Value += 1;
+            if (updateProgressBar) progressBar.Invoke(new MethodInvoker(delegate { progressBar.Value += 1; }));
 
         }
 
@@ -148,7 +155,7 @@ namespace VelreVel
                 name++;
             }
             xml.Save(Path.Combine(indexesDir, (name).ToString() + ".xml"));
-            this.Close();
+            this.Invoke(new MethodInvoker(Close));
         }
         #endregion
 

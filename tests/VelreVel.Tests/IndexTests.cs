@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using VelreVel;
@@ -60,6 +62,53 @@ public class IndexTests
 
         app.Click("createIndexFileToolStripMenuItem", new Answer("Cancel"));
         Assert.Equal(2, Directory.GetFiles(indexes).Length);
+    }
+
+    [DllImport("libc")]
+    static extern uint geteuid();
+
+    [DllImport("libc")]
+    static extern int seteuid(uint euid);
+
+    static void Run(string command, string arguments)
+    {
+        Process.Start(command, arguments).WaitForExit();
+    }
+
+    /// <summary>
+    /// Root may read any folder, so the index is made as another user when the tests run as root;
+    /// meanwhile a control touched from another thread throws. A window left open by a failed
+    /// worker is closed after 20 s, so that the test fails instead of waiting.
+    /// </summary>
+    [Fact]
+    public void AFolderThatMayNotBeReadKeepsOnlyItsName()
+    {
+        string closed = Path.Combine(tree, "closed");
+        Directory.CreateDirectory(closed);
+        File.WriteAllText(Path.Combine(closed, "inside.txt"), "x");
+        Run("chmod", "000 " + closed);
+        Run("chmod", "777 " + indexes);
+        bool root = geteuid() == 0;
+        Control.CheckForIllegalCrossThreadCalls = true;
+        if (root) seteuid(65534);
+        XElement index;
+        try
+        {
+            using (new System.Threading.Timer(state => app.Form.BeginInvoke(new Action(() =>
+                Application.OpenForms.OfType<CreatingIndexFile>().ToList().ForEach(f => f.Close()))), null, 20000, -1))
+            {
+                index = Create("Closed", true);
+            }
+        }
+        finally
+        {
+            if (root) seteuid(0);
+            Control.CheckForIllegalCrossThreadCalls = false;
+            Run("chmod", "755 " + closed);
+        }
+        Assert.Equal("", Names(index.Elements().Single(e => (string)e.Attribute("name") == "closed")));
+        Assert.Equal("directory:deeper(file:d.txt=3) file:s.txt=2", Names(index.Elements().Single(e => (string)e.Attribute("name") == "sub")));
+        Assert.Equal(new[] { "top.txt" }, index.Elements("file").Select(e => (string)e.Attribute("name")));
     }
 
     [Fact]
