@@ -36,10 +36,13 @@ namespace VelreVel
         private Info info;
 
         /// <summary>
-        /// The worker thread writes these counters and timer1_Tick reads them on the UI thread.
+        /// The worker thread writes these counters and timer1_Tick reads them on the UI thread,
+        /// both through Interlocked. finished is set when the transfer has ended or failed.
         /// </summary>
         private long total;
         private long transferred;
+        private bool finished;
+        private string error;
 
 
         private IContainer components;
@@ -84,16 +87,24 @@ namespace VelreVel
         {
             Info realInfo = (Info)infoo;
             DRARIRAClient fTPClient = Settings.ConnectedFTPs[realInfo.fTPConnectionNumber];
-            fTPClient.OpenUpload(realInfo.source, realInfo.dest);
-            total = fTPClient.FileSize;
-            transferred = 0;
-            long wasTransferred = 0;
-            do
+            try
             {
-                wasTransferred = fTPClient.DoUpload();
-                transferred += wasTransferred;
+                fTPClient.OpenUpload(realInfo.source, realInfo.dest);
+                Interlocked.Exchange(ref total, fTPClient.FileSize);
+                transferred = 0;
+                long wasTransferred = 0;
+                do
+                {
+                    wasTransferred = fTPClient.DoUpload();
+                    Interlocked.Add(ref transferred, wasTransferred);
+                }
+                while (wasTransferred > 0);
             }
-            while (wasTransferred > 0);
+            catch (System.Exception ex)
+            {
+                error = ex.Message;
+            }
+            finished = true;
         }
 
         /// <summary>
@@ -103,16 +114,24 @@ namespace VelreVel
         {
             Info realInfo = (Info)infoo;
             DRARIRAClient fTPClient = Settings.ConnectedFTPs[realInfo.fTPConnectionNumber];
-            fTPClient.OpenDownload(realInfo.source, realInfo.dest);
-            total = fTPClient.FileSize;
-            transferred = 0;
-            long wasTransferred = 0;
-            do
+            try
             {
-                wasTransferred = fTPClient.DoDownload();
-                transferred += wasTransferred;
+                fTPClient.OpenDownload(realInfo.source, realInfo.dest);
+                Interlocked.Exchange(ref total, fTPClient.FileSize);
+                transferred = 0;
+                long wasTransferred = 0;
+                do
+                {
+                    wasTransferred = fTPClient.DoDownload();
+                    Interlocked.Add(ref transferred, wasTransferred);
+                }
+                while (wasTransferred > 0);
             }
-            while (wasTransferred > 0);
+            catch (System.Exception ex)
+            {
+                error = ex.Message;
+            }
+            finished = true;
         }
 
         /// <summary>
@@ -130,17 +149,22 @@ namespace VelreVel
         }
 
         /// <summary>
-        /// Percent is 100 * transferred / total, so 512 of 2048 gives 25 and shows "25%". A string
-        /// longer than five characters is cut to four, so 33.3333 shows "33.3%".
+        /// Percent is 100 * transferred / total, so 512 of 2048 gives 25 and shows "25%"; it stays
+        /// 0 while total is 0. A string longer than five characters is cut to four, so 33.3333
+        /// shows "33.3%". A failed transfer is told before the form closes.
         /// </summary>
         private void timer1_Tick(object sender, System.EventArgs e)
         {
-            if (transferred == total)
+            if (finished)
             {
+                timer1.Stop();
+                if (error != null) MessageBox.Show(error, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
 
-            double doub = 100*((double)transferred / (double)total);
+            long total = Interlocked.Read(ref this.total);
+            double doub = total == 0 ? 0 : 100*((double)Interlocked.Read(ref transferred) / (double)total);
             progressBar.Value = (int)doub;
 
             string thisIs = doub.ToString();

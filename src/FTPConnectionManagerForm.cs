@@ -36,6 +36,7 @@ namespace VelreVel
 
         private void connectFTPConnectionButton_Click(object sender, EventArgs e)
         {
+            if (connectionListBox.SelectedItem == null) return;
             // The dialog stays open when FtpConnect returns false, so another entry can be tried.
             if(mainForm.FtpConnect((DRARIRAClient)connectionListBox.SelectedItem)) this.Close();
         }
@@ -55,6 +56,7 @@ namespace VelreVel
         
         private void deleteFTPConnectionButton_Click(object sender, EventArgs e)
         {
+            if (connectionListBox.SelectedItem == null) return;
             if (MessageBox.Show("Delete " + ((DRARIRAClient)connectionListBox.SelectedItem).name + "?",
                 "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
@@ -80,6 +82,7 @@ namespace VelreVel
 
         private void editFTPConnectionButton_Click(object sender, EventArgs e)
         {
+            if (connectionListBox.SelectedItem == null) return;
             // New calls this handler too, so these lines re-enable the buttons when the list had
             // been empty.
             editFTPConnectionButton.Enabled = true;
@@ -94,6 +97,7 @@ namespace VelreVel
 
         private void newFTPConnectionButton_Click(object sender, EventArgs e)
         {
+            string text = "New";
             if (ConnectionListBoxContainsItem("New"))
             {
                 int i = 1;
@@ -101,7 +105,7 @@ namespace VelreVel
                 {
                     if (!ConnectionListBoxContainsItem("New " + i.ToString()))
                     {
-                        string text = "New " + i.ToString();
+                        text = "New " + i.ToString();
                         break;
                     }
                     else
@@ -112,7 +116,7 @@ namespace VelreVel
 
             }
 
-            DRARIRAClient newFTP = new DRARIRAClient("", "", 21, "", "");
+            DRARIRAClient newFTP = new DRARIRAClient(text, "", 21, "", "");
             connectionListBox.Items.Add(newFTP);
             connectionListBox.SelectedIndex = connectionListBox.Items.Count - 1;
             editFTPConnectionButton_Click(null, null);

@@ -9,7 +9,7 @@ namespace VelreVel
 {
     /// <summary>
     /// Marquee dialog for deleting a remote item or creating a remote folder. The worker sets
-    /// finished and the timer closes the form.
+    /// finished, also when the request fails, and the timer closes the form.
     /// </summary>
     public class FTPSimpleOperationForm : Form
     {
@@ -120,6 +120,7 @@ namespace VelreVel
         /// Written by the worker thread and polled by timer1_Tick on the UI thread.
         /// </summary>
         bool finished;
+        string error;
 
         /// <summary>
         /// Create-folder constructor. The caption is always the create-dir text.
@@ -169,14 +170,21 @@ namespace VelreVel
         {
             Info realInfo = (Info)infoo;
             DRARIRAClient fTPClient = Settings.ConnectedFTPs[realInfo.fTPConnectionNumber];
-            // Any item type other than File is removed as a directory.
-            if (realInfo.type == Panel.TheListItemType.File)
+            try
             {
-                fTPClient.RemoveFile(realInfo.name);
+                // Any item type other than File is removed as a directory.
+                if (realInfo.type == Panel.TheListItemType.File)
+                {
+                    fTPClient.RemoveFile(realInfo.name);
+                }
+                else
+                {
+                    fTPClient.RemoveDir(realInfo.name);
+                }
             }
-            else
+            catch (Exception ex)
             {
-                fTPClient.RemoveDir(realInfo.name);
+                error = ex.Message;
             }
             finished = true;
         }
@@ -185,16 +193,29 @@ namespace VelreVel
         {
             Info realInfo = (Info)infoo;
             DRARIRAClient fTPClient = Settings.ConnectedFTPs[realInfo.fTPConnectionNumber];
-            fTPClient.MakeDir(realInfo.name);
+            try
+            {
+                fTPClient.MakeDir(realInfo.name);
+            }
+            catch (Exception ex)
+            {
+                error = ex.Message;
+            }
             finished = true;
         }
 
         /// <summary>
-        /// With no Interval set, the timer ticks every 100 ms.
+        /// With no Interval set, the timer ticks every 100 ms. A failed request is told before the
+        /// form closes.
         /// </summary>
         private void timer1_Tick(object sender, System.EventArgs e)
         {
-            if (finished) Close();
+            if (finished)
+            {
+                timer1.Stop();
+                if (error != null) MessageBox.Show(error, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+            }
         }
 
     }

@@ -255,15 +255,24 @@ namespace VelreVel
 						// characters are dropped. For example, "0:/pub" becomes "/pub". This
 						// assumes a one-digit connection number.
 						fTPPath = value.Substring(2);
-						if (fTPPath.Length > 1)
+						try
 						{
-							Settings.ConnectedFTPs[fTPConnectionNumber].ChangeDir(fTPPath);
+							if (fTPPath.Length > 1)
+							{
+								Settings.ConnectedFTPs[fTPConnectionNumber].ChangeDir(fTPPath);
+							}
+							else
+							{
+								// A path of length 1 or less (just "/" or empty) changes to the
+								// server root.
+								Settings.ConnectedFTPs[fTPConnectionNumber].ChangeDir("/");
+							}
 						}
-						else
+						catch (IOException ex)
 						{
-							// A path of length 1 or less (just "/" or empty) changes to the server
-							// root.
-							Settings.ConnectedFTPs[fTPConnectionNumber].ChangeDir("/");
+							// The connection is gone, for example closed by the server.
+							MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							return;
 						}
 
 						FTPConnectionInfoForm ftpcif = new FTPConnectionInfoForm();
@@ -423,7 +432,8 @@ namespace VelreVel
 		}
 
 		/// <summary>
-		/// After going up in Standard mode, focus returns to the directory that was just left.
+		/// After going up in Standard mode, focus returns to the directory that was just left. At a
+		/// root there is nothing above, and nothing happens.
 		/// </summary>
 		public void GoToUpperDirectory()
 		{
@@ -433,6 +443,10 @@ namespace VelreVel
 				case TPathType.Standard:
 					s = path;
 					DirectoryInfo dir = new DirectoryInfo(path);
+					if (dir.Parent == null)
+					{
+						break;
+					}
 					path = dir.Parent.FullName;
 					foreach (ListViewItem toFocus in theList.Items)
 					{
@@ -548,7 +562,8 @@ namespace VelreVel
 
 		/// <summary>
 		/// This sets the stop flag and then blocks the caller with 10 ms sleeps until the loader
-		/// thread has finished. The flag is reset afterwards so the next fill starts cleanly.
+		/// thread has finished, handling meanwhile the row that the loader may be adding through
+		/// Invoke. The flag is reset afterwards so the next fill starts cleanly.
 		/// </summary>
 		public void StopAssociatedThread()
 		{
@@ -560,6 +575,7 @@ namespace VelreVel
 				}
 				while (thread.IsAlive)
 				{
+					Application.DoEvents();
 					Thread.Sleep(10);
 				}
 				stopThread = false;
@@ -1104,17 +1120,18 @@ namespace VelreVel
 			iwi.LVI = new ListViewItem(info.Name);
 
 			iwi.LVI.Tag = info;
-			ListViewItem.ListViewSubItem tmp = new ListViewItem.ListViewSubItem(iwi.LVI, info.Name);
+			ListViewItem.ListViewSubItem tmp = iwi.LVI.SubItems[0];
 			tmp.Name = "name";
 
+			tmp = iwi.LVI.SubItems.Add("");
 			if ((info.Attributes & FileAttributes.Directory) == 0)
 			{
-				tmp = new ListViewItem.ListViewSubItem(iwi.LVI, ((FileInfo)info).Length.ToString());
+				tmp.Text = ((FileInfo)info).Length.ToString();
 			}
 			tmp.Name = "size";
 
 			DateTime tdt = info.LastAccessTime;
-			tmp = new ListViewItem.ListViewSubItem(iwi.LVI, tdt.ToShortDateString() + ", " + tdt.ToShortTimeString());
+			tmp = iwi.LVI.SubItems.Add(tdt.ToShortDateString() + ", " + tdt.ToShortTimeString());
 			tmp.Name = "access";
 
 			iwi.Img = Common.ImageFromPath(info.FullName);
@@ -1160,7 +1177,7 @@ namespace VelreVel
 		/// </summary>
 		private void DeleteDriveButtons()
 		{
-			foreach (Control c in splitterPanel.Controls)
+			foreach (Control c in splitterPanel.Controls.Cast<Control>().ToArray())
 			{
 				if (c is Button)
 				{
@@ -1214,9 +1231,12 @@ namespace VelreVel
 					}
 
 					// For example, if the last of 10 rows (index 9) is deleted, focus moves to
-					// index 8.
+					// index 8. A list left empty, at a root, has no row to focus.
 					itemIndex = Math.Min(itemIndex, theList.Items.Count - 1);
-					theList.Items[itemIndex].Focused = true;
+					if (itemIndex >= 0)
+					{
+						theList.Items[itemIndex].Focused = true;
+					}
 
 					break;
 
@@ -1251,7 +1271,10 @@ namespace VelreVel
 					}
 
 					itemIndex = Math.Min(itemIndex, theList.Items.Count - 1);
-					theList.Items[itemIndex].Focused = true;
+					if (itemIndex >= 0)
+					{
+						theList.Items[itemIndex].Focused = true;
+					}
 
 					break;
 
@@ -1594,7 +1617,17 @@ namespace VelreVel
                 AddGoUpItemToTheList();
             }
 
-			DRARIRAClientItems items = Settings.ConnectedFTPs[fTPConnectionNumber].List();
+			DRARIRAClientItems items;
+			try
+			{
+				items = Settings.ConnectedFTPs[fTPConnectionNumber].List();
+			}
+			catch (IOException ex)
+			{
+				// The connection is gone, for example closed by the server: nothing is listed.
+				MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				items = new DRARIRAClientItems();
+			}
 
 			foreach (DRARIRAClientItem ftpItem in items.Directories)
 			{

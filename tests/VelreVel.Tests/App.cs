@@ -4,6 +4,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using VelreVel;
@@ -22,7 +23,7 @@ public sealed class App : IDisposable
     public string Left { get { return Path.Combine(Root, "left"); } }
     public string Right { get { return Path.Combine(Root, "right"); } }
     public MainForm Form;
-    public string[] StartLeft, StartRight;
+    public string[] StartLeft, StartRight, StartColumns;
     readonly Thread ui;
 
     public static readonly string Startup = Application.StartupPath;
@@ -40,7 +41,9 @@ public sealed class App : IDisposable
             + "<setting name=\"view\" value=\"details\" /></{0}>";
         File.WriteAllText(Path.Combine(Startup, "settings.xml"),
             "<settings>" + string.Format(panel, "leftpanel", Left) + string.Format(panel, "rightpanel", Right) + "</settings>");
-        File.Copy(Path.Combine(output, "additional.xml"), Path.Combine(Startup, "additional.xml"), true);
+        // The right panel's section has no bgimage entry, as a file written by hand may lack it.
+        File.WriteAllText(Path.Combine(Startup, "additional.xml"), Regex.Replace(File.ReadAllText(Path.Combine(output, "additional.xml")),
+            "<rightpanel>.*</rightpanel>", "<rightpanel />", RegexOptions.Singleline));
         if (Directory.Exists(Path.Combine(Startup, "indexes"))) Directory.Delete(Path.Combine(Startup, "indexes"), true);
         ((ApplicationSettingsBase)typeof(MainForm).Assembly.GetType("VelreVel.Properties.Settings")
             .GetProperty("Default").GetValue(null)).Reset();
@@ -68,6 +71,7 @@ public sealed class App : IDisposable
         if (failure != null) throw failure;
         StartLeft = Names(Form.LeftList);
         StartRight = Names(Form.RightList);
+        StartColumns = Get(() => Form.LeftList.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray());
     }
 
     public void Dispose()
@@ -130,12 +134,16 @@ public sealed class App : IDisposable
 
     /// <summary>
     /// Runs the action on the UI thread while a timer answers the modal windows it opens, in
-    /// order; returns the texts of the labels of the windows answered.
+    /// order, each answer going to the next window that has its button; returns the texts of the
+    /// labels of the windows answered. A window left without an answer for 20 s, as one whose
+    /// worker failed, is closed, so that a test fails instead of waiting.
     /// </summary>
     public List<string> Run(Action action, params Answer[] answers)
     {
         List<string> seen = new List<string>();
         Queue<Answer> queue = new Queue<Answer>(answers);
+        DateTime last = DateTime.Now;
+        Exception clickFailure = null;
         Do(() =>
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -143,8 +151,17 @@ public sealed class App : IDisposable
             timer.Tick += (s, e) =>
             {
                 Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible && f.Modal);
-                if (open == null || queue.Count == 0) return;
-                Answer answer = queue.Dequeue();
+                if (open == null) return;
+                Answer answer = queue.Count == 0 ? null : queue.Peek();
+                Button button = answer == null ? null
+                    : All(open).OfType<Button>().FirstOrDefault(b => b.Text == answer.Button || b.Name == answer.Button);
+                if (button == null)
+                {
+                    if (DateTime.Now - last > TimeSpan.FromSeconds(20)) open.Close();
+                    return;
+                }
+                last = DateTime.Now;
+                queue.Dequeue();
                 seen.AddRange(All(open).OfType<Label>().Select(l => l.Text));
                 // A message box draws its text itself and keeps it in a field.
                 seen.AddRange(open.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
@@ -156,9 +173,20 @@ public sealed class App : IDisposable
                     else if (control is ListControl) ((ListControl)control).SelectedIndex = (int)value.Value;
                     else control.Text = (string)value.Value;
                 }
-                // Clicked after this tick returns, so that a window the click opens is answered too.
-                Button button = All(open).OfType<Button>().First(b => b.Text == answer.Button);
-                open.BeginInvoke(new Action(button.PerformClick));
+                if (answer.Before != null) answer.Before(open);
+                // Clicked after this tick returns, so that a window the click opens is answered too;
+                // what the click throws fails the test, as it would end the program.
+                open.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        button.PerformClick();
+                    }
+                    catch (Exception ex)
+                    {
+                        clickFailure = clickFailure ?? ex;
+                    }
+                }));
             };
             timer.Start();
             try
@@ -174,6 +202,7 @@ public sealed class App : IDisposable
                 timer.Dispose();
             }
         });
+        if (clickFailure != null) throw clickFailure;
         Assert.Empty(queue);
         return seen;
     }
@@ -204,10 +233,15 @@ public sealed class App : IDisposable
     }
 }
 
+/// <summary>
+/// The button to click, by its text or name, the values to give the named controls first, and
+/// what else to do to the window before the click.
+/// </summary>
 public class Answer
 {
     public readonly string Button;
     public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+    public Action<Form> Before;
 
     public Answer(string button, params object[] nameValuePairs)
     {

@@ -114,6 +114,26 @@ public class FtpTests : IClassFixture<FtpServer>
     }
 
     [Fact]
+    public void ManagerConnectsTheChosenEntryAndItsButtonsWaitForAChoice()
+    {
+        DRARIRAClient saved = Client(server.Port);
+        app.Do(() => Settings.FTPs.Add(saved));
+        try
+        {
+            app.Click("ftpConnectionsToolStripMenuItem", new Answer("editFTPConnectionButton"),
+                new Answer("deleteFTPConnectionButton"), new Answer("connectFTPConnectionButton"),
+                new Answer("connectFTPConnectionButton", "connectionListBox", Settings.FTPs.Count - 1));
+            Assert.Contains(saved, Settings.FTPs);
+            Assert.Same(saved, Settings.ConnectedFTPs[0]);
+            Assert.Equal("[srv]/", PathBox());
+        }
+        finally
+        {
+            app.Do(() => Settings.FTPs.Remove(saved));
+        }
+    }
+
+    [Fact]
     public void ARefusedConnectionOrNoFreeSlotIsSaidAndNothingIsTaken()
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -176,6 +196,20 @@ public class FtpTests : IClassFixture<FtpServer>
         app.Key(ftpList, Keys.F5);
         Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(local, "big.bin")));
         Assert.Contains("big.bin", app.Names(app.Form.RightList));
+
+        File.WriteAllText(Path.Combine(server.Root, "pub", "empty.txt"), "");
+        app.KeyUp(ftpList, Keys.R | Keys.Control);
+        app.Select(ftpList, "empty.txt");
+        app.Key(ftpList, Keys.F5);
+        Assert.Equal(0, new FileInfo(Path.Combine(local, "empty.txt")).Length);
+
+        // A file gone from the server since the listing: its refusal is told.
+        File.Delete(Path.Combine(server.Root, "pub", "empty.txt"));
+        File.Delete(Path.Combine(local, "empty.txt"));
+        app.Select(ftpList, "empty.txt");
+        var seen = app.Run(() => App.Private(ftpList, "OnKeyDown", new KeyEventArgs(Keys.F5)), new Answer("OK"));
+        Assert.Contains(seen, text => text != null && text.StartsWith("550"));
+        Assert.False(File.Exists(Path.Combine(local, "empty.txt")));
     }
 
     [Fact]
@@ -195,6 +229,30 @@ public class FtpTests : IClassFixture<FtpServer>
         Assert.Contains("Are sure with deleting?", seen);
         Assert.Equal(new[] { "pub" }, Directory.GetFileSystemEntries(server.Root).Select(Path.GetFileName));
         Assert.Equal(new[] { "pub" }, app.Names(ftpList));
+
+        Directory.Delete(Path.Combine(server.Root, "pub", "deep"));
+        app.Select(ftpList, "pub");
+        app.KeyUp(ftpList, Keys.Delete, new Answer("Yes"));
+        Assert.Empty(Directory.GetFileSystemEntries(server.Root));
+        Assert.Empty(app.Names(ftpList));
+    }
+
+    /// <summary>
+    /// A server that ends while connected: the request and the listing after it are told to have
+    /// failed, and the program goes on.
+    /// </summary>
+    [Fact]
+    public void ALostConnectionIsToldAndTheProgramGoesOn()
+    {
+        using (FtpServer other = new FtpServer())
+        {
+            Assert.True(app.Get(() => app.Form.FtpConnect(Client(other.Port))));
+        }
+        var seen = app.Run(() => App.Private(ftpList, "OnKeyDown", new KeyEventArgs(Keys.F7)),
+            new Answer("OK", "TextBox", "made"), new Answer("OK"), new Answer("OK"));
+        Assert.Contains("Connection closed", seen);
+        Assert.Empty(app.Names(ftpList));
+        Assert.Equal("[srv]/", PathBox());
     }
 
     [Fact]

@@ -53,8 +53,7 @@ public class LocalTests
     {
         Assert.Equal(new[] { "..", "folder", "file.txt" }, app.StartLeft);
         Assert.Equal(new[] { ".." }, app.StartRight);
-        Assert.Equal(new[] { "Name", "Size", "Description" },
-            app.Get(() => leftList.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray()));
+        Assert.Equal(new[] { "Name", "Size", "Description" }, app.StartColumns);
         Assert.Equal(DriveInfo.GetDrives().Length,
             app.Get(() => leftList.Parent.Controls.OfType<Button>().Count(b => b.Tag is DriveInfo)));
     }
@@ -82,6 +81,12 @@ public class LocalTests
 
         app.Do(() => app.LeftPanel.Back());
         Assert.Equal(Path.Combine(left, "sub"), app.LeftPanel.path);
+
+        // Nothing is above a root.
+        string root = Path.GetPathRoot(left);
+        app.Do(() => app.LeftPanel.path = root);
+        app.Key(leftList, Keys.Back);
+        Assert.Equal(root, app.LeftPanel.path);
     }
 
     [Fact]
