@@ -203,9 +203,8 @@ namespace VelreVel
                     node.Attributes["pass"].Value ));
 
             }
-            // Defaults are added before the language file's common entries, which are added only
-            // for keys not already present, so the built-in English text always wins for these
-            // keys.
+            // Defaults are added before the language file's common entries, which replace them, so
+            // the chosen language wins over the built-in English text.
             LocalizationInit();
 
             foreach (System.Xml.XmlNode node in xmlAdditional.GetElementsByTagName("leftpanel")[0].ChildNodes)
@@ -237,15 +236,15 @@ namespace VelreVel
                         break;
                 }
             }
-    		// LeftPanelBGImage stays null when additional.xml has no bgimage entry; null differs
-    		// from "" here, so Image.FromFile would then throw.
-    		if (LeftPanelBGImage != "")
+    		// LeftPanelBGImage stays null when additional.xml has no bgimage entry, and an image
+    		// named there is already loaded above.
+    		if (!string.IsNullOrEmpty(LeftPanelBGImage) && Settings.mainForm.LeftList.BackgroundImage == null)
 		    {
                 Settings.mainForm.LeftList.BackgroundImage =
                     Image.FromFile(LeftPanelBGImage);
             }
             
-            if (RightPanelBGImage != "")
+            if (!string.IsNullOrEmpty(RightPanelBGImage) && Settings.mainForm.RightList.BackgroundImage == null)
             {
                 Settings.mainForm.RightList.BackgroundImage =
                 Image.FromFile(RightPanelBGImage);
@@ -300,8 +299,10 @@ namespace VelreVel
                 node.AppendChild( CreateFTPNode(item) );
             }
 
-			// An empty panel path is replaced with the user's Documents folder; these fields are
-			// not written back into xmlSettings here, so the saved file keeps its loaded values.
+			// The panels' folders are kept, and an empty one is replaced with the user's Documents
+			// folder; the folders and views are written back into xmlSettings.
+			LeftPanelPath = mainForm.LeftPanel.path ?? "";
+			RightPanelPath = mainForm.RightPanel.path ?? "";
 			if ( LeftPanelPath == "" )
             {
                 LeftPanelPath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
@@ -309,6 +310,32 @@ namespace VelreVel
             if (RightPanelPath == "")
             {
                 RightPanelPath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            }
+
+            // View names are written as String2View reads them, for example "smallicons".
+            foreach (System.Xml.XmlNode node2 in xmlSettings.GetElementsByTagName("leftpanel")[0].ChildNodes)
+            {
+                switch (node2.Attributes[0].Value)
+                {
+                    case "path":
+                        node2.Attributes[1].Value = LeftPanelPath;
+                        break;
+                    case "view":
+                        node2.Attributes[1].Value = LeftPanelView.ToString().ToLower().Replace("icon", "icons");
+                        break;
+                }
+            }
+            foreach (System.Xml.XmlNode node2 in xmlSettings.GetElementsByTagName("rightpanel")[0].ChildNodes)
+            {
+                switch (node2.Attributes[0].Value)
+                {
+                    case "path":
+                        node2.Attributes[1].Value = RightPanelPath;
+                        break;
+                    case "view":
+                        node2.Attributes[1].Value = RightPanelView.ToString().ToLower().Replace("icon", "icons");
+                        break;
+                }
             }
 
 
@@ -647,17 +674,14 @@ namespace VelreVel
             // to IDLE; a translation must keep the same count and order.
             Localization.Add("newprocessformpriorities", "Real-time|High|Above normal|Normal|Low|IDLE");
             
-            // Get all common strings from a language file 
+            // Get all common strings from a language file; they replace the defaults above.
             if (xmlLanguage != null)
             {
                 foreach (System.Xml.XmlNode node in xmlLanguage.GetElementsByTagName("common")[0].ChildNodes)
                 {
-                    if (!Localization.ContainsKey(node.Name))
-                    {
-                        // Only the first attribute of each common entry is used as its text,
-                        // whatever its name.
-                        Localization.Add(node.Name, node.Attributes[0].Value);
-                    }
+                    // Only the first attribute of each common entry is used as its text,
+                    // whatever its name.
+                    Localization[node.Name] = node.Attributes[0].Value;
                 }
             }
         }

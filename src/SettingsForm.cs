@@ -91,14 +91,18 @@ namespace VelreVel {
 			Settings.Language = languageComboBox.SelectedItem.ToString();
 			Settings.NormalItemFont = fontLabel.Font;
 			Settings.NormalItemColor = fontLabel.ForeColor;
-			// Only one branch runs. Toggling icons refreshes both panes. Otherwise the colours are
-			// compared by reading pixel (0, 0) of each swatch, which works because
-			// CreateSolidImage fills every pixel with one colour.
+			// The colours are compared by reading pixel (0, 0) of each swatch, which works because
+			// CreateSolidImage fills every pixel with one colour, and then taken from the swatches.
+			// Only one branch runs. Toggling icons refreshes both panes, which paints the colours
+			// too; otherwise a colour change repaints them.
+			bool colorsChanged = Settings.TheListBackgroundColorEven != ((Bitmap)evenItemsBGColorPictureBox.Image).GetPixel(0, 0) || Settings.TheListBackgroundColorOdd != ((Bitmap)oddItemsBGColorPictureBox.Image).GetPixel(0, 0);
+			Settings.TheListBackgroundColorEven = ((Bitmap)evenItemsBGColorPictureBox.Image).GetPixel(0, 0);
+			Settings.TheListBackgroundColorOdd = ((Bitmap)oddItemsBGColorPictureBox.Image).GetPixel(0, 0);
 			if (Settings.ShowIcons != showIcons.Checked) {
 				Settings.ShowIcons = showIcons.Checked;
 				((MainForm)this.Owner).LeftPanel.Refresh();
 				((MainForm)this.Owner).RightPanel.Refresh();
-			} else if (Settings.TheListBackgroundColorEven != ((Bitmap)evenItemsBGColorPictureBox.Image).GetPixel(0, 0) || Settings.TheListBackgroundColorOdd != ((Bitmap)oddItemsBGColorPictureBox.Image).GetPixel(0, 0)) {
+			} else if (colorsChanged) {
 				((MainForm)this.Owner).LeftPanel.Repaint();
 				((MainForm)this.Owner).RightPanel.Repaint();
 			}
@@ -148,13 +152,13 @@ namespace VelreVel {
 		}
 		
 		/// <summary>
-		/// The chosen colour is written to Settings at once, not on Apply.
+		/// The chosen colour is shown in the swatch and goes to Settings on Apply or OK.
 		/// </summary>
 		private void oddItemsBGColorButton_Click(object sender, EventArgs e) {
 			colorDialog.Color = Settings.TheListBackgroundColorOdd;
 			if (colorDialog.ShowDialog() == DialogResult.OK) {
 				oddItemsBGColorPictureBox.Image = CreateSolidImage(colorDialog.Color);
-				Settings.TheListBackgroundColorOdd = colorDialog.Color;
+				changed = true;
 			}
 		}
 		
@@ -162,7 +166,7 @@ namespace VelreVel {
 			colorDialog.Color = Settings.TheListBackgroundColorEven;
 			if (colorDialog.ShowDialog() == DialogResult.OK) {
 				evenItemsBGColorPictureBox.Image = CreateSolidImage(colorDialog.Color);
-				Settings.TheListBackgroundColorEven = colorDialog.Color;
+				changed = true;
 			}
 		}
 		
@@ -185,6 +189,7 @@ namespace VelreVel {
 		private void leftListBGButton_Click(object sender, EventArgs e) {
 			if (openFileDialog.ShowDialog() == DialogResult.OK) {
 				Settings.LeftPanelBGImage = openFileDialog.FileName;
+				if (leftListBGPictureBox.Image != null) leftListBGPictureBox.Image.Dispose();
 				leftListBGPictureBox.Image = Image.FromFile(openFileDialog.FileName);
 			}
 		}
@@ -192,6 +197,7 @@ namespace VelreVel {
 		private void rightListBGButton_Click(object sender, EventArgs e) {
 			if (openFileDialog.ShowDialog() == DialogResult.OK) {
 				Settings.RightPanelBGImage = openFileDialog.FileName;
+				if (rightListBGPictureBox.Image != null) rightListBGPictureBox.Image.Dispose();
 				rightListBGPictureBox.Image = Image.FromFile(openFileDialog.FileName);
 			}
 		}

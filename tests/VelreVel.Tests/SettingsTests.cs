@@ -1,8 +1,11 @@
 using System;
 using System.Configuration;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using VelreVel;
 using Xunit;
 
@@ -60,6 +63,72 @@ public class SettingsTests
         Assert.Equal("Soubor", fileMenu());
         app.Do(() => { Settings.Language = "Default"; Settings.Language = "czech"; });
         Assert.Equal("Soubor", fileMenu());
+
+        // The language file's common entries replace the built-in English texts.
+        app.Do(() =>
+        {
+            app.RightPanel.PathType = VelreVel.Panel.TPathType.Indexes;
+            app.RightPanel.PathType = VelreVel.Panel.TPathType.Standard;
+            app.RightPanel.path = app.Right;
+        });
+        Assert.Equal("Název", app.Get(() => app.Form.RightList.Columns[0].Text));
+    }
+
+    [Fact]
+    public void ColoursChosenInTheDialogRepaintTheRowsOnOk()
+    {
+        Color odd = Settings.TheListBackgroundColorOdd, even = Settings.TheListBackgroundColorEven;
+        Action<Form> viewPage = form => ((TabControl)form.Controls.Find("tabControl", true)[0]).SelectedTab =
+            (TabPage)form.Controls.Find("viewTabPage", true)[0];
+        Func<Color, Action<Form>> pick = color => form => ((Control)typeof(ColorDialog)
+            .GetField("selectedColorPanel", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(App.Private(Application.OpenForms.OfType<SettingsForm>().Single(), "colorDialog"))).BackColor = color;
+        app.Do(() => { app.LeftPanel.PathType = VelreVel.Panel.TPathType.Standard; app.LeftPanel.path = app.Left; });
+        try
+        {
+            app.Click("settingsToolStripMenuItem",
+                new Answer("oddItemsBGColorButton") { Before = viewPage }, new Answer("OK") { Before = pick(Color.Yellow) },
+                new Answer("evenItemsBGColorButton"), new Answer("OK") { Before = pick(Color.Cyan) }, new Answer("oKButton"));
+            Assert.Equal(Color.Yellow.ToArgb(), Settings.TheListBackgroundColorOdd.ToArgb());
+            Assert.Equal(new[] { Color.Cyan.ToArgb(), Color.Yellow.ToArgb() },
+                app.Get(() => app.Form.LeftList.Items.Cast<ListViewItem>().Take(2).Select(i => i.BackColor.ToArgb()).ToArray()));
+        }
+        finally
+        {
+            app.Do(() =>
+            {
+                Settings.TheListBackgroundColorOdd = odd;
+                Settings.TheListBackgroundColorEven = even;
+                app.LeftPanel.Repaint();
+            });
+        }
+    }
+
+    [Fact]
+    public void ClosingKeepsTheFolderAndTheViewOfEachPanel()
+    {
+        string folder = Path.Combine(app.Root, "kept");
+        Directory.CreateDirectory(folder);
+        app.Do(() =>
+        {
+            app.LeftPanel.PathType = VelreVel.Panel.TPathType.Standard;
+            app.LeftPanel.path = folder;
+            app.RightPanel.SetView(View.SmallIcon);
+        });
+        try
+        {
+            app.Do(() => Settings.Close());
+            XElement saved = XElement.Load(Path.Combine(App.Startup, "settings.xml"));
+            Func<string, string, string> value = (panel, name) => (string)saved.Element(panel).Elements()
+                .Single(e => (string)e.Attribute("name") == name).Attribute("value");
+            Assert.Equal(folder, value("leftpanel", "path"));
+            Assert.Equal("details", value("leftpanel", "view"));
+            Assert.Equal(View.SmallIcon, VelreVel.Panel.String2View(value("rightpanel", "view")));
+        }
+        finally
+        {
+            app.Do(() => app.RightPanel.SetView(View.Details));
+        }
     }
 
     [Fact]
