@@ -77,8 +77,7 @@ public class IndexTests
 
     /// <summary>
     /// Root may read any folder, so the index is made as another user when the tests run as root;
-    /// meanwhile a control touched from another thread throws. A window left open by a failed
-    /// worker is closed after 20 s, so that the test fails instead of waiting.
+    /// meanwhile a control touched from another thread throws.
     /// </summary>
     [Fact]
     public void AFolderThatMayNotBeReadKeepsOnlyItsName()
@@ -94,11 +93,7 @@ public class IndexTests
         XElement index;
         try
         {
-            using (new System.Threading.Timer(state => app.Form.BeginInvoke(new Action(() =>
-                Application.OpenForms.OfType<CreatingIndexFile>().ToList().ForEach(f => f.Close()))), null, 20000, -1))
-            {
-                index = Create("Closed", true);
-            }
+            index = Create("Closed", true);
         }
         finally
         {
