@@ -268,7 +268,7 @@ namespace VelreVel
 								Settings.ConnectedFTPs[fTPConnectionNumber].ChangeDir("/");
 							}
 						}
-						catch (IOException ex)
+						catch (Exception ex)
 						{
 							// The connection is gone, for example closed by the server.
 							MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1622,7 +1622,7 @@ namespace VelreVel
 			{
 				items = Settings.ConnectedFTPs[fTPConnectionNumber].List();
 			}
-			catch (IOException ex)
+			catch (Exception ex)
 			{
 				// The connection is gone, for example closed by the server: nothing is listed.
 				MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
