@@ -213,12 +213,6 @@ namespace VelreVel
                 {
                     case "bgimage":
                         LeftPanelBGImage = node.Attributes[1].Value;
-                        if (LeftPanelBGImage != "")
-                        {
-                            Settings.mainForm.LeftList.BackgroundImage = 
-                                Image.FromFile(LeftPanelBGImage);
-                        
-                        }
                         break;
                 }
             }
@@ -228,23 +222,18 @@ namespace VelreVel
                 {
                     case "bgimage":
                         RightPanelBGImage = node.Attributes[1].Value;
-                        if (RightPanelBGImage != "")
-                        {
-                            Settings.mainForm.RightList.BackgroundImage =
-                                Image.FromFile(RightPanelBGImage);
-                        }
                         break;
                 }
             }
-    		// LeftPanelBGImage stays null when additional.xml has no bgimage entry, and an image
-    		// named there is already loaded above.
-    		if (!string.IsNullOrEmpty(LeftPanelBGImage) && Settings.mainForm.LeftList.BackgroundImage == null)
+    		// Each image named above is loaded once here; LeftPanelBGImage stays null when
+    		// additional.xml has no bgimage entry.
+    		if (!string.IsNullOrEmpty(LeftPanelBGImage))
 		    {
                 Settings.mainForm.LeftList.BackgroundImage =
                     Image.FromFile(LeftPanelBGImage);
             }
             
-            if (!string.IsNullOrEmpty(RightPanelBGImage) && Settings.mainForm.RightList.BackgroundImage == null)
+            if (!string.IsNullOrEmpty(RightPanelBGImage))
             {
                 Settings.mainForm.RightList.BackgroundImage =
                 Image.FromFile(RightPanelBGImage);

@@ -95,9 +95,11 @@ namespace VelreVel {
 			// CreateSolidImage fills every pixel with one colour, and then taken from the swatches.
 			// Only one branch runs. Toggling icons refreshes both panes, which paints the colours
 			// too; otherwise a colour change repaints them.
-			bool colorsChanged = Settings.TheListBackgroundColorEven != ((Bitmap)evenItemsBGColorPictureBox.Image).GetPixel(0, 0) || Settings.TheListBackgroundColorOdd != ((Bitmap)oddItemsBGColorPictureBox.Image).GetPixel(0, 0);
-			Settings.TheListBackgroundColorEven = ((Bitmap)evenItemsBGColorPictureBox.Image).GetPixel(0, 0);
-			Settings.TheListBackgroundColorOdd = ((Bitmap)oddItemsBGColorPictureBox.Image).GetPixel(0, 0);
+			Color even = ((Bitmap)evenItemsBGColorPictureBox.Image).GetPixel(0, 0);
+			Color odd = ((Bitmap)oddItemsBGColorPictureBox.Image).GetPixel(0, 0);
+			bool colorsChanged = Settings.TheListBackgroundColorEven != even || Settings.TheListBackgroundColorOdd != odd;
+			Settings.TheListBackgroundColorEven = even;
+			Settings.TheListBackgroundColorOdd = odd;
 			if (Settings.ShowIcons != showIcons.Checked) {
 				Settings.ShowIcons = showIcons.Checked;
 				((MainForm)this.Owner).LeftPanel.Refresh();
