@@ -459,7 +459,7 @@ namespace VelreVel
 					break;
 
 				case TPathType.FTP:
-					if (!this.PathIsRootDirecotry())
+					if (!this.PathIsRootDirectory())
 					{
 						string upper = fTPPath.TrimEnd('/');
 						path = this.fTPConnectionNumber + ":" + upper.Substring(0, Math.Max(upper.LastIndexOf('/'), 1));
@@ -1322,7 +1322,7 @@ namespace VelreVel
 				case TPathType.Standard:
 
 					// Outside a root, the first row is "..", so Enter on it goes up a level.
-					if (!PathIsRootDirecotry() && theList.Items[0] == theList.FocusedItem)
+					if (!PathIsRootDirectory() && theList.Items[0] == theList.FocusedItem)
 					{
 						GoToUpperDirectory();
 						return;
@@ -1646,7 +1646,7 @@ namespace VelreVel
 		{
 			listInfo.Clear();
 			// Outside a root, the first row is "..".
-			if (!PathIsRootDirecotry())
+			if (!PathIsRootDirectory())
 			{
 				AddGoUpItemToTheList();
 			}
@@ -2106,7 +2106,7 @@ namespace VelreVel
 		/// A Standard path is a root when it equals its root's full name, for example "C:\". Any
 		/// exception counts as not a root.
 		/// </summary>
-		private bool PathIsRootDirecotry()
+		private bool PathIsRootDirectory()
 		{
 			switch (PathType)
 			{
