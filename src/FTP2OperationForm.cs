@@ -53,7 +53,7 @@ namespace VelreVel
         private Label secondConnectingLabel;
         private Label firstConnectingLabel;
         public ProgressBar progressBar;
-        public Label percentLlabel;
+        public Label percentLabel;
         private System.Windows.Forms.Timer timer1;
 
 
@@ -164,12 +164,12 @@ namespace VelreVel
             }
 
             long total = Interlocked.Read(ref this.total);
-            double doub = total == 0 ? 0 : 100*((double)Interlocked.Read(ref transferred) / (double)total);
-            progressBar.Value = (int)doub;
+            double percent = total == 0 ? 0 : 100*((double)Interlocked.Read(ref transferred) / total);
+            progressBar.Value = (int)percent;
 
-            string thisIs = doub.ToString();
-            if (thisIs.Length > 5) percentLlabel.Text = thisIs.Substring(0, 4) + "%";
-            else percentLlabel.Text = thisIs + "%";
+            string percentText = percent.ToString();
+            if (percentText.Length > 5) percentLabel.Text = percentText.Substring(0, 4) + "%";
+            else percentLabel.Text = percentText + "%";
 
             
         }
@@ -200,7 +200,7 @@ namespace VelreVel
             this.secondConnectingLabel = new System.Windows.Forms.Label();
             this.firstConnectingLabel = new System.Windows.Forms.Label();
             this.progressBar = new System.Windows.Forms.ProgressBar();
-            this.percentLlabel = new System.Windows.Forms.Label();
+            this.percentLabel = new System.Windows.Forms.Label();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
@@ -267,14 +267,14 @@ namespace VelreVel
             this.progressBar.Size = new System.Drawing.Size(236, 23);
             this.progressBar.TabIndex = 6;
             // 
-            // percentLlabel
+            // percentLabel
             // 
-            this.percentLlabel.AutoSize = true;
-            this.percentLlabel.Location = new System.Drawing.Point(12, 74);
-            this.percentLlabel.Name = "percentLlabel";
-            this.percentLlabel.Size = new System.Drawing.Size(71, 13);
-            this.percentLlabel.TabIndex = 7;
-            this.percentLlabel.Text = "percentLlabel";
+            this.percentLabel.AutoSize = true;
+            this.percentLabel.Location = new System.Drawing.Point(12, 74);
+            this.percentLabel.Name = "percentLabel";
+            this.percentLabel.Size = new System.Drawing.Size(71, 13);
+            this.percentLabel.TabIndex = 7;
+            this.percentLabel.Text = "percentLlabel";
             // 
             // timer1
             // 
@@ -289,7 +289,7 @@ namespace VelreVel
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(257, 150);
             this.ControlBox = false;
-            this.Controls.Add(this.percentLlabel);
+            this.Controls.Add(this.percentLabel);
             this.Controls.Add(this.progressBar);
             this.Controls.Add(this.firstConnectingLabel);
             this.Controls.Add(this.secondConnectingLabel);
