@@ -73,7 +73,7 @@ namespace VelreVel
             this.timer1.Enabled = true;
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
-            // FTP1OperationForm
+            // FTPSimpleOperationForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -83,10 +83,10 @@ namespace VelreVel
             this.Controls.Add(this.nameLabel);
             this.Controls.Add(this.actionLabel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-            this.Name = "FTP1OperationForm";
+            this.Name = "FTPSimpleOperationForm";
             this.ShowInTaskbar = false;
             this.Text = "FTP action in progress...";
-            this.Shown += new System.EventHandler(this.FTP1OperationForm_Shown);
+            this.Shown += new System.EventHandler(this.FTPSimpleOperationForm_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -149,7 +149,7 @@ namespace VelreVel
         /// <summary>
         /// Forces the marquee to paint before the worker thread starts.
         /// </summary>
-        private void FTP1OperationForm_Shown(object sender, System.EventArgs e)
+        private void FTPSimpleOperationForm_Shown(object sender, System.EventArgs e)
         {
             progressBar1.Invalidate();
             progressBar1.Refresh();

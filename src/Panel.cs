@@ -1519,9 +1519,9 @@ namespace VelreVel
 						TextBoxForm tbf = new TextBoxForm(tbfic);
 						if (tbf.ShowDialog() == DialogResult.OK)
 						{
-							FTPSimpleOperationForm f2f = new FTPSimpleOperationForm(FTP2OperationForm.Action.CreateDir, tbfic.TextBoxValue, this.fTPConnectionNumber);
-							f2f.FormClosed += new FormClosedEventHandler(fTP1OperationForm_FormClosed);
-							f2f.ShowDialog();
+							FTPSimpleOperationForm fsof = new FTPSimpleOperationForm(FTP2OperationForm.Action.CreateDir, tbfic.TextBoxValue, this.fTPConnectionNumber);
+							fsof.FormClosed += new FormClosedEventHandler(fTPOperationForm_FormClosed);
+							fsof.ShowDialog();
 							Refresh();
 						}
 						break;
@@ -1675,7 +1675,7 @@ namespace VelreVel
 			ListLoaded();
 		}
 
-		private void fTP1OperationForm_FormClosed(object sender, FormClosedEventArgs e)
+		private void fTPOperationForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
 		}
 
@@ -1738,9 +1738,9 @@ namespace VelreVel
 
 		private void FTPDelete(string name, TheListItemType type)
 		{
-			FTPSimpleOperationForm f2f = new FTPSimpleOperationForm(FTP2OperationForm.Action.Delete, name, fTPConnectionNumber, type);
-			f2f.FormClosed += new FormClosedEventHandler(fTP1OperationForm_FormClosed);
-			f2f.ShowDialog();
+			FTPSimpleOperationForm fsof = new FTPSimpleOperationForm(FTP2OperationForm.Action.Delete, name, fTPConnectionNumber, type);
+			fsof.FormClosed += new FormClosedEventHandler(fTPOperationForm_FormClosed);
+			fsof.ShowDialog();
 		}
 
         private void FTPDelete(string[] names, TheListItemType[] types)
@@ -1754,14 +1754,14 @@ namespace VelreVel
 		private void FTPDownload(string source, string dest)
 		{
 			FTP2OperationForm f2f = new FTP2OperationForm(FTP2OperationForm.Action.Download, source, dest, fTPConnectionNumber);
-			f2f.FormClosed += new FormClosedEventHandler(fTP1OperationForm_FormClosed);
+			f2f.FormClosed += new FormClosedEventHandler(fTPOperationForm_FormClosed);
 			f2f.ShowDialog();
 		}
 
 		private void FTPUpload(string source, string dest)
 		{
 			FTP2OperationForm f2f = new FTP2OperationForm(FTP2OperationForm.Action.Upload, source, dest, fTPConnectionNumber);
-			f2f.FormClosed += new FormClosedEventHandler(fTP1OperationForm_FormClosed);
+			f2f.FormClosed += new FormClosedEventHandler(fTPOperationForm_FormClosed);
 			f2f.ShowDialog();
 		}
 
