@@ -1033,8 +1033,8 @@ namespace VelreVel
 							foreach (TheListItem item in GetSelected())
 							{
 								EnterNewFileNameClass enfnc = new EnterNewFileNameClass(item.fullName, secondPanel.path);
-								EnterNewFileNameForm ennew = new EnterNewFileNameForm(enfnc);
-								if (ennew.ShowDialog() == DialogResult.OK)
+								EnterNewFileNameForm enfnf = new EnterNewFileNameForm(enfnc);
+								if (enfnf.ShowDialog() == DialogResult.OK)
 								{
 									Move(enfnc.source, Path.Combine(secondPanel.path, enfnc.destination));
 									noChanges = false;
@@ -1058,7 +1058,7 @@ namespace VelreVel
 		/// </summary>
 		void CreateDriveButtons()
 		{
-			int top = 0;
+			int index = 0;
 			Button tmpButton;
 			ToolTip tmpToolTip = new ToolTip();
 			string toolTip;
@@ -1068,7 +1068,7 @@ namespace VelreVel
 				tmpButton = new Button();
 				tmpButton.Text = drive.Name;
 				tmpButton.Top = 0;
-				tmpButton.Left = top++ * 35;
+				tmpButton.Left = index++ * 35;
 				tmpButton.Width = 35;
 				tmpButton.TabStop = false;
 
@@ -2206,8 +2206,8 @@ namespace VelreVel
 			ToolStripItem tsi = (ToolStripItem)sender;
 			ContextMenuStrip cms = (ContextMenuStrip)tsi.Owner;
 			Process[] procs = (Process[])cms.Tag;
-			RestartProcessesForm kpf = new RestartProcessesForm(procs);
-			kpf.ShowDialog();
+			RestartProcessesForm rpf = new RestartProcessesForm(procs);
+			rpf.ShowDialog();
 		}
 
 		void Refresh(bool RefreshSecondPanel)
@@ -2456,7 +2456,7 @@ namespace VelreVel
 			TheListItem cItem;
 			foreach (ListViewItem lvi in theList.Items)
 			{
-				cItem = ((TheListItem)lvi.Tag);
+				cItem = (TheListItem)lvi.Tag;
 				if (sortOrder == System.Windows.Forms.SortOrder.Ascending)
 				{
 					cItem.sortingName = (cItem.theListItemType == TheListItemType.Directory ? "N" : "A") + cItem.fullName;
@@ -2884,7 +2884,7 @@ namespace VelreVel
 			switch (this.PathType)
 			{
 				case TPathType.Standard:
-					TheListItem[] tmp = (TheListItem[])(GetSelected());
+					TheListItem[] tmp = (TheListItem[])GetSelected();
 					if (tmp.Length == 1)
 					{
 						this.ShowContextMenu(tmp[0].fullName);
