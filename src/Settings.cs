@@ -246,9 +246,8 @@ namespace VelreVel
             mainForm.LeftPanel.StopAssociatedThread();
             mainForm.RightPanel.StopAssociatedThread();
             
-            // Loops over all 10 slots because ConnectedFTPs has a fixed length of 10 and empty
-            // slots are null.
-            for (int i = 0; i < 10; i++)
+            // Loops over all slots of ConnectedFTPs, whose length is fixed; empty slots are null.
+            for (int i = 0; i < Settings.ConnectedFTPs.Length; i++)
             {
                 if (Settings.ConnectedFTPs[i] != null)
                 {
@@ -406,35 +405,35 @@ namespace VelreVel
             {
                 control.Text = node.Attributes["text"].Value;
             }
-            System.Windows.Forms.Control C;
+            System.Windows.Forms.Control childControl;
             foreach (System.Xml.XmlNode child in node.ChildNodes)
             {
                 // Control names in the language file are matched in lower case, so the controls
                 // must be named in lower case for the lookup to find them.
-                C = control.Controls[child.Name.ToLower()];
-                if ( C is System.Windows.Forms.ListView)
+                childControl = control.Controls[child.Name.ToLower()];
+                if ( childControl is System.Windows.Forms.ListView)
                 {
-                    System.Windows.Forms.ListView LW = (System.Windows.Forms.ListView)C;
-                    foreach (System.Xml.XmlNode lwChild in child.ChildNodes)
+                    System.Windows.Forms.ListView listView = (System.Windows.Forms.ListView)childControl;
+                    foreach (System.Xml.XmlNode grandChild in child.ChildNodes)
                     {
                         // Column keys are used as written, not lowered; an unknown column name
                         // makes the indexer return null and throws.
-                        LW.Columns[lwChild.Name].Text = lwChild.Attributes["text"].Value;
+                        listView.Columns[grandChild.Name].Text = grandChild.Attributes["text"].Value;
                     }
                 }
-                else if ( C is System.Windows.Forms.TabControl)
+                else if ( childControl is System.Windows.Forms.TabControl)
                 {
-                    foreach (System.Xml.XmlNode lwChild in child.ChildNodes)
+                    foreach (System.Xml.XmlNode grandChild in child.ChildNodes)
                     {
-                        Localize(C.Controls[lwChild.Name], lwChild);
+                        Localize(childControl.Controls[grandChild.Name], grandChild);
                     }
                 }
-                else if (C is System.Windows.Forms.ToolStrip)
+                else if (childControl is System.Windows.Forms.ToolStrip)
                 {
-                    System.Windows.Forms.ToolStrip TS = (System.Windows.Forms.ToolStrip)C;
-                    foreach (System.Xml.XmlNode lwChild in child.ChildNodes)
+                    System.Windows.Forms.ToolStrip toolStrip = (System.Windows.Forms.ToolStrip)childControl;
+                    foreach (System.Xml.XmlNode grandChild in child.ChildNodes)
                     {
-                        TS.Items[lwChild.Name.ToLower()].ToolTipText = lwChild.Attributes["text"].Value;
+                        toolStrip.Items[grandChild.Name.ToLower()].ToolTipText = grandChild.Attributes["text"].Value;
                     }
                 }
                 else if ( child.Name.ToLower() == "menu" )
@@ -445,10 +444,10 @@ namespace VelreVel
                 }
                 else
                 {
-                    if (C != null
+                    if (childControl != null
                         && child.Attributes.Count == 1)
                     {
-                        C.Text = child.Attributes["text"].Value;
+                        childControl.Text = child.Attributes["text"].Value;
                     }
                 }
             }
