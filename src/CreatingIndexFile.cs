@@ -150,11 +150,11 @@ namespace VelreVel
             // as 2.xml.
             int name = 0;
             string indexesDir = Path.Combine(Application.StartupPath, "indexes");
-            while (File.Exists(Path.Combine(indexesDir, (name).ToString() + ".xml")))
+            while (File.Exists(Path.Combine(indexesDir, name.ToString() + ".xml")))
             {
                 name++;
             }
-            xml.Save(Path.Combine(indexesDir, (name).ToString() + ".xml"));
+            xml.Save(Path.Combine(indexesDir, name.ToString() + ".xml"));
             this.Invoke(new MethodInvoker(Close));
         }
         #endregion
