@@ -1545,14 +1545,14 @@ namespace VelreVel
 		/// Formats value <paramref name="longSize"/> with the current number format, followed by " B".
 		/// </summary>
 		/// <param name="longSize">Long value in [B]ytes</param>
-		/// <param name="precison">Precison of formatted number</param>
-		private string FileSize(long longSize, int precison)
+		/// <param name="precision">Precision of formatted number</param>
+		private string FileSize(long longSize, int precision)
 		{
 			string tSize = longSize.ToString();
 
-			if (tSize.Length > precison)
+			if (tSize.Length > precision)
 			{
-				tSize = tSize.Substring(0, precison);
+				tSize = tSize.Substring(0, precision);
 			}
 
 			return longSize.ToString(NumberFormatInfo.CurrentInfo) + " B";
@@ -2078,9 +2078,8 @@ namespace VelreVel
 			ret += comma;
 
 			string t2 = number.ToString();
-			string t = number.ToString();
 
-			int stPos = t.IndexOfAny(new char[] { '.', ',' }) + 1;
+			int stPos = t2.IndexOfAny(new char[] { '.', ',' }) + 1;
 
 			t1 = t2.Substring(stPos);
 
