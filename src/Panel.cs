@@ -689,6 +689,7 @@ namespace VelreVel
 						DirectoryInfo dir = new DirectoryInfo(path);
 						item.Text = dir.Name;
 						item.SubItems.Add("---");
+						item.SubItems.Add("");
 						
 						item.Tag = new TheListItem(TheListItemType.Directory, dir.FullName, 0, this.listInfo);
 						item.UseItemStyleForSubItems = true;
@@ -935,7 +936,7 @@ namespace VelreVel
 						return ((TheListItem)item1.Tag).sortingName.CompareTo(((TheListItem)item2.Tag).sortingName);
 					}
 
-					return item1.SubItems[columnIndex].ToString().CompareTo(item2.SubItems[columnIndex].ToString());
+					return item1.SubItems[columnIndex].Text.CompareTo(item2.SubItems[columnIndex].Text);
 
 				case 1:	// Size column
 					TheListItem tmpItem1 = (TheListItem)item1.Tag;
@@ -968,7 +969,7 @@ namespace VelreVel
 
 
 				default:
-					return item1.SubItems[columnIndex].ToString().CompareTo(item2.SubItems[columnIndex].ToString());
+					return item1.SubItems[columnIndex].Text.CompareTo(item2.SubItems[columnIndex].Text);
 			}
 		}
 
@@ -2662,7 +2663,11 @@ namespace VelreVel
 				current = SortOrder.Ascending;
 			}
 			theList.Columns[e.Column].Tag = current;
-			this.SortTheList(e.Column, current);
+			// SortTheList reads local rows; the FTP, process and index lists keep their order.
+			if (PathType == TPathType.Standard)
+			{
+				this.SortTheList(e.Column, current);
+			}
 		}
 
 		void TheList_KeyDown(object sender, KeyEventArgs e)

@@ -111,6 +111,11 @@ public class FtpTests : IClassFixture<FtpServer>
         Assert.StartsWith("-rw", app.Cell(ftpList, "readme.txt", 3));
         Assert.StartsWith("l", app.Cell(ftpList, "link.txt", 3));
         Assert.Contains("/", app.Cell(ftpList, "readme.txt", 4));
+
+        // A header click leaves the rows in their order.
+        string[] listed = app.Names(ftpList);
+        app.Do(() => App.Private(ftpList, "OnColumnClick", new ColumnClickEventArgs(1)));
+        Assert.Equal(listed, app.Names(ftpList));
     }
 
     [Fact]

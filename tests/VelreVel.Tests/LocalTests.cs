@@ -150,6 +150,25 @@ public class LocalTests
         app.Do(() => App.Private(leftList, "OnColumnClick", new ColumnClickEventArgs(0)));
         app.Do(() => App.Private(leftList, "OnColumnClick", new ColumnClickEventArgs(0)));
         Assert.Equal(new[] { "..", "c", "b.txt", "a.txt" }, app.Names(leftList));
+
+        // Description: the folder's row has none, and sorts before the files, then after them.
+        app.Do(() => App.Private(leftList, "OnColumnClick", new ColumnClickEventArgs(2)));
+        Assert.Equal(new[] { "..", "c", "b.txt", "a.txt" }, app.Names(leftList));
+        Assert.Equal("", app.Cell(leftList, "c", 2));
+        app.Do(() => App.Private(leftList, "OnColumnClick", new ColumnClickEventArgs(2)));
+        Assert.Equal(new[] { "..", "b.txt", "a.txt", "c" }, app.Names(leftList));
+
+        // Sorting directories as files, by name.
+        try
+        {
+            Settings.SortDirectoriesAsFiles = true;
+            app.Do(() => App.Private(leftList, "OnColumnClick", new ColumnClickEventArgs(0)));
+            Assert.Equal(new[] { "..", "a.txt", "b.txt", "c" }, app.Names(leftList));
+        }
+        finally
+        {
+            Settings.SortDirectoriesAsFiles = false;
+        }
     }
 
     [Fact]

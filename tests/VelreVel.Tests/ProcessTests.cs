@@ -83,6 +83,14 @@ public class ProcessTests : IDisposable
         Process second = Sleep();
         WaitFor(() => Row(second.Id) != null);
 
+        // A header click leaves the rows in their order.
+        Assert.True(app.Get(() =>
+        {
+            string[] listed = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+            App.Private(list, "OnColumnClick", new ColumnClickEventArgs(1));
+            return listed.SequenceEqual(list.Items.Cast<ListViewItem>().Select(i => i.Text));
+        }));
+
         app.Do(() => app.LeftPanel.PathType = VelreVel.Panel.TPathType.Standard);
         Assert.False(app.Get(() => app.LeftPanel.timer.Enabled));
     }
